@@ -333,6 +333,6 @@ public class scriptTextBox : MonoBehaviour {
 public class scriptTraps : MonoBehaviour {
 	public void OnTriggerEnter(Collider other) {
 		if(other.gameObject.tag == "Player")
-			((scriptDotCRespawn)other.gameObject.GetComponent("scriptDotCRespawn")).Respawn();
+			StartCoroutine(((scriptDotCRespawn)other.gameObject.GetComponent("scriptDotCRespawn")).Respawn());
 	}
 }

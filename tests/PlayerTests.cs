@@ -26,4 +26,24 @@ public class PlayerTests : SceneTest {
 		move.Update();
 		Assert.Equal(new Vector3(27 * 0.02f, (68.8f - 16 - 3.2f) * 0.02f, 0), player.transform.position);
 	}
+
+	[Fact]
+	public void DiesOnATrapAndComesBackASecondLater() {
+		var player = Player(2, 3);
+		var respawn = player.GetComponent<scriptDotCRespawn>();
+		respawn.Start();
+		player.transform.position = new Vector3(9, 1, 0);
+		Make().AddComponent<scriptTraps>().OnTriggerEnter(player.collider);
+		Assert.False(player.renderer.enabled);
+		Assert.False(player.collider.enabled);
+		Assert.False(player.GetComponent<scriptMoveDotC>().isAlive);
+		Assert.Equal(new Vector3(2, 3, 0), player.transform.position);
+		Assert.Equal(new[] { respawn.death }, AudioSource.played);
+
+		Time.time = 1;
+		MonoBehaviour.ResumeCoroutines();
+		Assert.True(player.renderer.enabled);
+		Assert.True(player.collider.enabled);
+		Assert.True(player.GetComponent<scriptMoveDotC>().isAlive);
+	}
 }
