@@ -9,7 +9,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public class Object {
 		public string name;
-		public bool destroyed;
+		bool destroyed;
 		public static void Destroy(Object obj) {
 			obj.destroyed = true;
 		}

@@ -46,4 +46,59 @@ public class PlayerTests : SceneTest {
 		Assert.True(player.collider.enabled);
 		Assert.True(player.GetComponent<scriptMoveDotC>().isAlive);
 	}
+
+	[Fact]
+	public void AHitAboveStopsTheRiseADeadPlayerStaysAndPseudo3DMovesTheCamera() {
+		var player = Player();
+		var move = player.GetComponent<scriptMoveDotC>();
+		player.GetComponent<CharacterController>().collisionFlags = CollisionFlags.Above;
+		move.Update();
+		Assert.Equal(new Vector3(0, (-2 - 3.2f) * 0.02f, 0), player.transform.position);
+		move.isAlive = false;
+		Input.axes["Horizontal"] = 1;
+		move.Update();
+		Assert.Equal(new Vector3(0, (-2 - 3.2f) * 0.02f, 0), player.transform.position);
+
+		Camera.main = Make("MainCamera", 1, 2).AddComponent<Camera>();
+		PlayerPrefs.SetInt("Camera", 1);
+		move.Start();
+		Assert.Equal(new Vector3(-4, 2, 0), Camera.main.transform.position);
+		Assert.Equal(15, Camera.main.transform.rotation.eulerAngles.y);
+	}
+
+	[Fact]
+	public void CheckpointsMoveTheRespawnPoint() {
+		var player = Player(1, 2);
+		var respawn = player.GetComponent<scriptDotCRespawn>();
+		respawn.checkpointSound = new AudioClip();
+		respawn.Start();
+		Assert.Equal((1f, 2f), (respawn.posX, respawn.posY));
+		respawn.OnTriggerEnter(Make("Checkpoint", 5, 3).AddComponent<Collider>());
+		Assert.Equal((5f, 3f), (respawn.posX, respawn.posY));
+		Assert.Equal(new[] { respawn.checkpointSound }, AudioSource.played);
+	}
+
+	[Fact]
+	public void AnEnemyKillsThePlayerAndTurnsOnAnythingElseButAPlayerCube() {
+		var player = Player(2, 0);
+		player.GetComponent<scriptDotCRespawn>().Start();
+		player.transform.position = new Vector3(6, 0, 0);
+		var enemy = Make("Enemy").AddComponent<scriptEnemyMove>();
+		enemy.OnTriggerEnter(player.collider);
+		Assert.False(player.GetComponent<scriptMoveDotC>().isAlive);
+		Assert.Equal(new Vector3(2, 0, 0), player.transform.position);
+		Time.time = 1;
+		MonoBehaviour.ResumeCoroutines();
+		Assert.True(player.GetComponent<scriptMoveDotC>().isAlive);
+		Assert.Equal(0, enemy.state);
+
+		var wall = Make("Wall").AddComponent<Collider>();
+		var cube = Make("PlayerCube").AddComponent<Collider>();
+		foreach(int state in new[] { 1, 0 }) {
+			enemy.OnTriggerEnter(wall);
+			Assert.Equal(state, enemy.state);
+			enemy.OnTriggerEnter(cube);
+			Assert.Equal(state, enemy.state);
+		}
+	}
 }
