@@ -24,7 +24,7 @@ namespace UnityEngine {
 		public Transform transform;
 		public bool activeSelf { get; private set; } = true;
 		List<Component> components = new List<Component>();
-		public GameObject(string name = "GameObject") {
+		public GameObject(string name) {
 			this.name = name;
 			transform = AddComponent<Transform>();
 		}
