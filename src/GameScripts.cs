@@ -15,7 +15,6 @@ public class scriptMainMenu : MonoBehaviour {
 			PlayerPrefs.SetInt("Camera", 0);
 	}
 	public void OnGUI () {
-		var k = true;
 		GUI.skin = skins;
 		if(state == 0) {
 			if(GUI.Button(new Rect(Screen.width/2, Screen.height-170, 300, 35), "START NEW GAME")) {
@@ -53,7 +52,7 @@ public class scriptMainMenu : MonoBehaviour {
 					GUI.Label(new Rect(400, Screen.height-60, 100, 35), "OFF");
 					PlayerPrefs.Save();
 				}				
-				if(cam == k) {
+				if(cam == true) {
 					PlayerPrefs.SetInt("Camera", 1);
 					GUI.Label(new Rect(400, Screen.height-60, 100, 35), "ON");
 					PlayerPrefs.Save();
