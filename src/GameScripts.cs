@@ -125,8 +125,8 @@ public class scriptMoveDotC : MonoBehaviour {
 		}
 		if(controller.isGrounded) {
 			if(isAlive) {	
-				var mao = Input.GetAxisRaw ("Horizontal");
-				velocity = transform.TransformDirection(new Vector3(mao, 0, 0));
+				var horizontal = Input.GetAxisRaw ("Horizontal");
+				velocity = transform.TransformDirection(new Vector3(horizontal, 0, 0));
 			}
 			if(velocity.x < 0) {
 				velocity *= runSpeed;
@@ -290,11 +290,11 @@ public class scriptPortals : MonoBehaviour {
 				other.transform.position = new Vector3(goalPortal.transform.position.x-1.5f, goalPortal.transform.position.y, 0);
 			if(firstIn == 0) {
 				firstIn = 1;
-				foreach (Transform gameObjects in transform)
-				gameObjects.renderer.material = portalColor;
+				foreach (Transform portalPart in transform)
+				portalPart.renderer.material = portalColor;
 				((scriptPortals)goalPortal.GetComponent(typeof(scriptPortals))).firstIn = 1;
-				foreach (Transform goalObjects in goalPortal.transform)
-				goalObjects.renderer.material = portalColor;
+				foreach (Transform goalPart in goalPortal.transform)
+				goalPart.renderer.material = portalColor;
 
 			} 
 		}
