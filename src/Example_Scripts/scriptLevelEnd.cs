@@ -22,11 +22,11 @@ public class scriptLevelEnd : MonoBehaviour {
 			
 			if(PlayerPrefs.GetInt("Levels") < nextLevel){ PlayerPrefs.SetInt("Levels", nextLevel); }
 			
-			var variation = PlayerPrefs.GetFloat("GameTime");
-			var variation2 = Time.timeSinceLevelLoad;
-			variation = variation + variation2;
+			var totalTime = PlayerPrefs.GetFloat("GameTime");
+			var levelTime = Time.timeSinceLevelLoad;
+			totalTime = totalTime + levelTime;
 			
-			PlayerPrefs.SetFloat("GameTime", variation);			
+			PlayerPrefs.SetFloat("GameTime", totalTime);			
 			PlayerPrefs.Save();			
 			
 			state = 1;
@@ -67,8 +67,7 @@ public class scriptLevelEnd : MonoBehaviour {
 			
 			GUI.Label(new Rect(Screen.width/2 - 140, Screen.height/2 - 150, 300, 35), "LEVEL COMPLETE");
 									
-			float time = 0;
-	        time = Time.timeSinceLevelLoad;
+			float time = Time.timeSinceLevelLoad;
 						
 			var minutes = Mathf.Floor(time / 60);
 			var seconds = Mathf.Floor(time % 60);
