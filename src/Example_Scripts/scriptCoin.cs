@@ -12,11 +12,9 @@ public class scriptCoin : MonoBehaviour {
 	public virtual void OnTriggerEnter(Collider other){
 		if(other.gameObject.tag == "Coin"){
 			
-			var tempPos = allCoins.GetComponent<scriptCoinMove>().posX;
-			var tempPos2 = other.transform.position; tempPos2.x = tempPos; other.transform.position = tempPos2;
+			var coinPosition = other.transform.position; coinPosition.x = allCoins.GetComponent<scriptCoinMove>().posX; other.transform.position = coinPosition;
 			
-			var tempPos3 = allCoins.GetComponent<scriptCoinMove>().posY;
-			var tempPos4 = other.transform.position; tempPos4.y = tempPos3; other.transform.position = tempPos4;
+			coinPosition = other.transform.position; coinPosition.y = allCoins.GetComponent<scriptCoinMove>().posY; other.transform.position = coinPosition;
 			
 			other.gameObject.collider.isTrigger = false;						
 			audio.PlayOneShot(coinSound);			

@@ -5,11 +5,9 @@ using UnityEngine;
 public class scriptCoinRemove : MonoBehaviour {
 	public virtual void ChangePos () {
 		if(transform.localScale.y > 1){
-			var tempPosY = transform.position.y - 0.5f;
-			var tempPos = transform.position; float newY; tempPos.y = newY = tempPosY; transform.position = tempPos;
+			var position = transform.position; position.y = position.y - 0.5f; transform.position = position;
 				
-			var tempSize = transform.localScale.y - 1;
-			var tempScale = transform.localScale; float newScaleY; tempScale.y = newScaleY = tempSize; transform.localScale = tempScale;
+			var scale = transform.localScale; scale.y = scale.y - 1; transform.localScale = scale;
 			
 		}else{
 			Destroy(this.gameObject);

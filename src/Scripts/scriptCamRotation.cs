@@ -9,8 +9,7 @@ public class scriptCamRotation : MonoBehaviour {
 	public virtual void Update () {
 		if(PlayerPrefs.GetInt("Camera") == 1){
 			Camera.main.transform.rotation = Quaternion.Euler(0,15,0);
-			var tempPosX = Camera.main.transform.position.x - 5;
-			var tempVar2 = Camera.main.transform.position; float newX; tempVar2.x = newX = tempPosX; Camera.main.transform.position = tempVar2;			
+			var camPosition = Camera.main.transform.position; camPosition.x = camPosition.x - 5; Camera.main.transform.position = camPosition;			
 		}
 	}
 }
