@@ -36,6 +36,6 @@ public class FPS_Counter : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI () {
-		GUI.Label (new Rect(40, 40, 40, 40), string.Empty + (accum / frames).ToString ("f1"));
+		GUI.Label (new Rect(40, 40, 40, 40), (accum / frames).ToString ("f1"));
 	}
 }
