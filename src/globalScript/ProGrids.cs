@@ -70,14 +70,11 @@ public class ProGrids : MonoBehaviour {
 	
 	public virtual void CalcScreenSegs (int axisIndex) {
 		
-		Vector3 screenPoint_01 = new Vector3();
-		Vector3 screenPoint_02 = new Vector3();
+		Vector3 screenPoint_01 = Camera.current.ScreenToWorldPoint(new Vector3(0, 0, 0));
+		Vector3 screenPoint_02 = Camera.current.ScreenToWorldPoint(new Vector3(Camera.current.pixelWidth, Camera.current.pixelHeight, 0));
 		
-		screenPoint_01 = Camera.current.ScreenToWorldPoint(new Vector3(0, 0, 0));
-		screenPoint_02 = Camera.current.ScreenToWorldPoint(new Vector3(Camera.current.pixelWidth, Camera.current.pixelHeight, 0));
-		
-		float screenXLength = new float();
-		float screenZLength = new float();
+		float screenXLength = 0;
+		float screenZLength = 0;
 		
 		//X,Z
 		if(axisIndex == 0)
